@@ -436,8 +436,8 @@ public class UIBottomPanel : MonoBehaviour
                             m_FreeGameGoldItem = item;
                         }
                         // For indexes 0 and 1 this leaves the button enabled only when a video ad
-                        // is available. For index 2 it replaces the delay-based value set just
-                        // above.
+                        // is available. Index 2 keeps the delay-based value set just above.
+                        if (i != 2)
                         item.m_ItemButton.interactable = UnityADSClass.m_Instance.m_HasVideoADS;
 
                     }
@@ -1304,7 +1304,7 @@ public class UIBottomPanel : MonoBehaviour
                     {
                         GameMain.uiMain.GetBoostersPanel().FreeDiamondClose();
                     }
-                    GameMain.uiMain.GetBoostersPanel().m_FreeGameGoldItem.m_ItemButton.interactable = UserData.instance.currentfreeCount > 0 ? UnityADSClass.m_Instance.m_HasVideoADS : false;
+                    item.m_ItemButton.interactable = UserData.instance.currentfreeCount > 0 ? UnityADSClass.m_Instance.m_HasVideoADS : false;
                     GameController.instance.GADesignEvent("click_free_diamond : " + GameMain.instance.GetLevelInterval(UserData.instance.level), -1);
                     UnityADSClass.m_Instance.m_ADSPlaying = false;
                 }, null, () =>
@@ -1322,7 +1322,7 @@ public class UIBottomPanel : MonoBehaviour
                     {
                         GameMain.uiMain.GetBoostersPanel().FreeDiamondClose();
                     }
-                    GameMain.uiMain.GetBoostersPanel().m_FreeGameGoldItem.m_ItemButton.interactable = UserData.instance.currentfreeCount > 0 ? UnityADSClass.m_Instance.m_HasVideoADS : false;
+                    item.m_ItemButton.interactable = UserData.instance.currentfreeCount > 0 ? UnityADSClass.m_Instance.m_HasVideoADS : false;
                     GameController.instance.GADesignEvent("click_free_diamond : " + GameMain.instance.GetLevelInterval(UserData.instance.level), -1);
                     UnityADSClass.m_Instance.m_ADSPlaying = false;
                 });

@@ -89,14 +89,10 @@ public class FixShopLogical : MonoBehaviour
         // Loads saved state at once so the panel is usable before the server time returns.
         flashData();
         GetComponent<WebRequestMonitor>().GetGMTUniversalTime(null, (data) => {
-            // Seconds until about the next midnight of the returned time, e.g. 22:15:10 gives
-            // 2*3600 + 45*60 + 20 = 9920; the 30 in the seconds term adds a small margin.
-            int hourTemp = 24 - data.Hour;
-            int MinTemp = 60 - data.Minute;
-            int SecTemp = 30 - data.Second;
-            SpanTimeValue = hourTemp * 3600 + MinTemp * 60 + SecTemp;
-            // Date key with no separators, so e.g. 2024-1-11 and 2024-11-1 give the same string.
-            string localTimetemp =data.Year+""+data.Month+ ""+data.Day;
+            // Seconds until the next midnight of the returned time, e.g. 22:15:10 gives 6290.
+            SpanTimeValue = (long)(data.Date.AddDays(1) - data).TotalSeconds;
+            // Date key with separators, so e.g. 2024-1-11 and 2024-11-1 differ.
+            string localTimetemp =data.Year+"-"+data.Month+ "-"+data.Day;
             // A new day clears claimed bundles and restores the ad quota, then reloads the cached
             // arrays.
             if (!UserData.instance.SaveDayStr.Equals(localTimetemp))
@@ -138,17 +134,16 @@ public class FixShopLogical : MonoBehaviour
             }
             else
             {
-                // A bundle is marked claimed only when its target is met; gems below are added
-                // either way.
+                // A bundle is claimed, and its gems paid, only when its target is met.
                 if (userTempDataIndex[index-1] >= ExchangeNumMax[index-1])
                 {
                     userTempDataBool[index] = true;
                     SetBoolData(index, true);
                
+                    GameMain.uiMain._CollectMask.SaveGameGoldLerpData(UserData.instance.gameGold, UserData.instance.gameGold + GemNum[index - 1], GemNum[index - 1]);
+                    GameMain.uiMain._CollectMask.OpenPanel(2);
+                    UserData.instance.gameGold += GemNum[index - 1];
                 }
-                GameMain.uiMain._CollectMask.SaveGameGoldLerpData(UserData.instance.gameGold, UserData.instance.gameGold + GemNum[index - 1], GemNum[index - 1]);
-                GameMain.uiMain._CollectMask.OpenPanel(2);
-                UserData.instance.gameGold += GemNum[index - 1];
             }
         }, 0.25f, "AddExchangeNumYeyyy");
     }

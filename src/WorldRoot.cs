@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -50,12 +51,7 @@ public class WorldRoot : MonoBehaviour
     public void BallLevelUp(int index)
     {
         UserData userdata = UserData.instance;
-        int tier;
-        userdata.currentBallLevel[index]++;
-        userdata.currentBallDamage[index] = Grow(userdata.currentBallDamage[index], userdata.currentBallDamageIndex[index], DAMAGE_GROWTH, out tier);
-        userdata.currentBallDamageIndex[index] = tier;
-        userdata.currentBallCost[index] = Grow(userdata.currentBallCost[index], userdata.currentBallCostIndex[index], COST_GROWTH, out tier);
-        userdata.currentBallCostIndex[index] = tier;
+        LevelUp(index, userdata.currentBallLevel, userdata.currentBallDamage, userdata.currentBallDamageIndex, userdata.currentBallCost, userdata.currentBallCostIndex);
         BallBody ball = _CurrentBallList[index];
         if (ball != null)
         {
@@ -70,19 +66,21 @@ public class WorldRoot : MonoBehaviour
     public void BigBallLevelUp(int index)
     {
         UserData userdata = UserData.instance;
-        int tier;
-        userdata.currentBigBallLevel[index]++;
-        userdata.currentBigBallDamage[index] = Grow(userdata.currentBigBallDamage[index], userdata.currentBigBallDamageIndex[index], DAMAGE_GROWTH, out tier);
-        userdata.currentBigBallDamageIndex[index] = tier;
-        userdata.currentBigBallCost[index] = Grow(userdata.currentBigBallCost[index], userdata.currentBigBallCostIndex[index], COST_GROWTH, out tier);
-        userdata.currentBigBallCostIndex[index] = tier;
+        LevelUp(index, userdata.currentBigBallLevel, userdata.currentBigBallDamage, userdata.currentBigBallDamageIndex, userdata.currentBigBallCost, userdata.currentBigBallCostIndex);
     }
 
-    static float Grow(float num, int index, float growth, out int newIndex)
+    /// <summary>
+    /// Level + 1; damage and cost grow, each kept as mantissa and tier
+    /// </summary>
+    static void LevelUp(int index, List<int> level, List<float> damage, List<int> damageIndex, List<float> cost, List<int> costIndex)
     {
-        num *= growth;
-        newIndex = MathfExpand.GetIndex(num, index);
-        return MathfExpand.AsFloat(num);
+        level[index]++;
+        damage[index] *= DAMAGE_GROWTH;
+        damageIndex[index] = MathfExpand.GetIndex(damage[index], damageIndex[index]);
+        damage[index] = MathfExpand.AsFloat(damage[index]);
+        cost[index] *= COST_GROWTH;
+        costIndex[index] = MathfExpand.GetIndex(cost[index], costIndex[index]);
+        cost[index] = MathfExpand.AsFloat(cost[index]);
     }
 
     public void AutoTap(bool on)

@@ -35,8 +35,6 @@ namespace UnityEngine
 
         public override int GetHashCode() { return base.GetHashCode(); }
 
-        public static T Instantiate<T>(T original) where T : Object { return Clone(original, null); }
-
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return Clone(original, parent); }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
@@ -133,18 +131,12 @@ namespace UnityEngine
             return value;
         }
 
-        /// <summary>Destroys at once (Unity waits for the end of the frame).</summary>
+        /// <summary>Destroys a GameObject at once (Unity waits for the end of the frame).</summary>
         public static void Destroy(Object obj)
         {
-            if (obj == null)
+            GameObject go = obj as GameObject;
+            if (go == null)
                 return;
-            if (obj is Component component)
-            {
-                component.m_Destroyed = true;
-                component.gameObject.m_Components.Remove(component);
-                return;
-            }
-            GameObject go = (GameObject)obj;
             if (go.activeInHierarchy)
                 Simulation.Disable(go);
             go.transform.m_Parent?.m_Children.Remove(go.transform);
@@ -179,8 +171,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get; }
-
-        public bool activeSelf { get { return m_Active; } }
 
         public bool activeInHierarchy
         {
@@ -312,8 +302,6 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
-
         public bool isPlaying { get; private set; }
 
         public void Play() { isPlaying = true; }
@@ -324,8 +312,6 @@ namespace UnityEngine
     public class Sprite : Object { }
 
     public class Font : Object { }
-
-    public class AudioClip : Object { }
 
     public class TextAsset : Object
     {
@@ -347,7 +333,7 @@ namespace UnityEngine
 
         /// <summary>
         /// Registered prefabs; TextAsset from PATH.json in the Resources folder beside the program; a
-        /// blank Sprite, Font or AudioClip carrying the requested name; null for anything else.
+        /// blank Sprite or Font carrying the requested name; null for anything else.
         /// </summary>
         public static T Load<T>(string path) where T : Object
         {
@@ -358,7 +344,7 @@ namespace UnityEngine
                 string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".json");
                 return File.Exists(file) ? new TextAsset { name = Path.GetFileName(path), text = File.ReadAllText(file) } as T : null;
             }
-            if (typeof(T) == typeof(Sprite) || typeof(T) == typeof(Font) || typeof(T) == typeof(AudioClip))
+            if (typeof(T) == typeof(Sprite) || typeof(T) == typeof(Font))
             {
                 T art = (T)Activator.CreateInstance(typeof(T));
                 art.name = Path.GetFileName(path);

@@ -44,10 +44,12 @@ public class StartTests
     {
         Start();
         User.gameGold = 77;
+        User.gold = 12;
         User.currentBallLevel[3] = 4;
         Restart();
 
         Assert.Equal(77, User.gameGold);
+        Assert.Equal(12, User.gold);
         Assert.Equal(4, User.currentBallLevel[3]);
         Assert.Equal("77", Text("Canvas/UIMain/Top/Diamonds"));
     }

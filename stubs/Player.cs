@@ -13,6 +13,8 @@ namespace UnityEngine
     {
         public static void Run(TextReader input, TextWriter output)
         {
+            // Unity's player shows the first frame before the player can touch anything.
+            Simulation.Step();
             string line;
             while ((line = input.ReadLine()) != null)
             {

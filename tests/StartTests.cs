@@ -10,12 +10,15 @@ public class StartTests
     [Fact]
     public void Start_ShowsTheGameAndItsTabs()
     {
-        NewSave();
+        NewSave(u => u.gold = 80);
         GameScene.Build(Server.Url);
         Simulation.Activate();
         StringWriter output = new StringWriter();
-        Player.Run(new StringReader("wait 2\nshow\nquit\n"), output);
+        Player.Run(new StringReader("show Canvas/UIMain/Top/Gold\ntap " + Item("Balls", 1) + "\nwait 2\nshow\nquit\n"), output);
         string shown = output.ToString();
+
+        // The first frame runs before the first command.
+        Assert.StartsWith("Canvas/UIMain/Top/Gold: 80\ntapped " + Item("Balls", 1) + "\n", shown.Replace("\r", ""));
 
         Assert.Equal(26, Regex.Matches(shown, @"Balls/Scroll View/Viewport/Content/\d+/ItemName: ").Count);
         Assert.Contains(Item("Balls", 0, "ItemName") + ": Supply Tank", shown);
@@ -23,7 +26,7 @@ public class StartTests
         Assert.Contains(Item("Balls", 1, "ItemName") + ": Rocket Ball 1", shown);
         Assert.Contains(Item("Balls", 1, "ItemButton/Text") + ": 50", shown);
         Assert.Contains("Canvas/UIMain/FPS: Delay：16.7 ms; FPS: 60", shown);
-        Assert.Contains("Canvas/UIMain/Top/Gold: 0", shown);
+        Assert.Contains("Canvas/UIMain/Top/Gold: 30", shown);
         Assert.Contains("Canvas/FreeGem/Button0/ButText: 观看", shown);
         Assert.Contains("Canvas/FreeGem/Button1/ButText: 0/1", shown);
         Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "DefaultUser.json")));

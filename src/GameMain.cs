@@ -80,6 +80,9 @@ public class GameMain : MonoBehaviour
             if (userdata.m_InComeDelay > 0)
             {
                 income.m_ItemBut_Text.text = FloatInHMS(userdata.m_InComeDelay);
+                income.m_ItemBut_Text.color = uiMain.GetBoostersPanel().m_ButtonDisColor;
+                income.m_ItemBut_ADSImage.color = uiMain.GetBoostersPanel().m_ButtonDisColor;
+                income.m_ItemButton.interactable = false;
             }
             else
             {
@@ -91,14 +94,21 @@ public class GameMain : MonoBehaviour
             }
         }
         // The free diamonds refill whenever the refill time stands at 0.
+        bool refill = false;
         if (userdata.freeRefreshTime > 0)
         {
             userdata.freeRefreshTime -= deltaTime;
+            refill = userdata.freeRefreshTime <= 0;
         }
         if (userdata.freeRefreshTime <= 0)
         {
             userdata.freeRefreshTime = 0;
             userdata.currentfreeCount = userdata.freeCount;
+        }
+        if (refill)
+        {
+            // The shop's free diamond follows its click handler's rule again.
+            uiMain.m_BottomPanels[3].m_FreeGameGoldItem.m_ItemButton.interactable = userdata.currentfreeCount > 0 ? UnityADSClass.m_Instance.m_HasVideoADS : false;
         }
     }
 

@@ -729,11 +729,10 @@ public class UIBottomPanel : MonoBehaviour
                     // seconds. Example: damage 5 gives 5 * 2 * 7200 = 72000 before conversion to
                     // mantissa and index form.
                     float tempDamange = GameMain.worldRoot.StatisticsBallDamage() * 2 * 7200;
-                    int tempIndex = GameMain.worldRoot.totalDamageIndex;
-                    // GetIndex must be called before AsFloat, because it needs the raw value to
-                    // work out the new exponent index.
-                    tempIndex = MathfExpand.GetIndex(tempDamange, tempIndex);
-                    tempDamange = MathfExpand.AsFloat(tempDamange);
+                    // AsForFloat carries as many tiers as needed and leaves the tier in
+                    // MathfForIndex.
+                    tempDamange = MathfExpand.AsForFloat(tempDamange, GameMain.worldRoot.totalDamageIndex);
+                    int tempIndex = MathfExpand.MathfForIndex;
 
                     // If this comparison holds, the payout is replaced by the pair (2, 2). Only
                     // the first callback does this; the third pays the unadjusted value.
@@ -761,9 +760,8 @@ public class UIBottomPanel : MonoBehaviour
                     userdata.m_InComeDelay = 30 * 60;
                     GameMain.worldRoot.StartGoldEffectOBJ(50, Vector2.zero, GameMain.uiMain._AssetsImage.transform.position, true, false);
                     float temp = GameMain.worldRoot.StatisticsBallDamage() * 2 * 7200;
-                    int tempIndex = GameMain.worldRoot.totalDamageIndex;
-                    tempIndex = MathfExpand.GetIndex(temp, tempIndex);
-                    temp = MathfExpand.AsFloat(temp);
+                    temp = MathfExpand.AsForFloat(temp, GameMain.worldRoot.totalDamageIndex);
+                    int tempIndex = MathfExpand.MathfForIndex;
                     GameMain.uiMain.LerpChangeGold(userdata.gold, userdata.goldIndex, temp, tempIndex, 3);
                     userdata.gold = MathfExpand.ADD(userdata.gold, userdata.goldIndex, temp, tempIndex);
                     userdata.goldIndex = MathfExpand.ADDIndex;

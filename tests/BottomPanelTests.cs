@@ -188,9 +188,23 @@ public class BottomPanelTests
         Assert.Equal(1800, User.m_InComeDelay);
         Simulation.Run(1.5f);
         Assert.Equal("00:29:58", Text(Item("Boosters", 2, "ItemButton/Text")));
+        Assert.Equal("not interactable: " + Item("Boosters", 2), Player.Tap(Item("Boosters", 2)));
+        Assert.Equal(14.4f, User.gold, 3);
         Simulation.Run(30 * 60);
         Assert.Equal("Boost", Text(Item("Boosters", 2, "ItemButton/Text")));
+        Assert.True(Interactable(Item("Boosters", 2)));
         Assert.Equal("14.4M", Text("Canvas/UIMain/Top/Gold"));
+
+        // 500 * 2 * 7200 = 7.2M, carried over two tiers.
+        Start(u =>
+        {
+            u.unlockBall[1] = false;
+            u.currentBallDamage[1] = 500;
+        });
+        TapTab("Boosters");
+        Tap(Item("Boosters", 2));
+        Assert.Equal(7.2f, User.gold, 3);
+        Assert.Equal(2, User.goldIndex);
 
         // Below 2M the payout is 2M.
         Start();
@@ -279,6 +293,12 @@ public class BottomPanelTests
         Tap(Item("Shop", 0));
         Assert.Equal(0, User.currentfreeCount);
         Assert.False(Interactable(Item("Shop", 0)));
+        // The 12 hours run down to their last second (frame by frame they take minutes here).
+        Assert.Equal(12 * 3600, User.freeRefreshTime);
+        User.freeRefreshTime = 1;
+        Simulation.Run(1.1f);
+        Tap(Item("Shop", 0));
+        Assert.Equal(20, User.gameGold);
     }
 
     [Fact]

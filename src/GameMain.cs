@@ -76,12 +76,13 @@ public class GameMain : MonoBehaviour
         if (userdata.m_InComeDelay > 0)
         {
             userdata.m_InComeDelay -= deltaTime;
-            UIBottomPanelItem income = uiMain.GetBoostersPanel().m_Income;
+            UIBottomPanel boosters = uiMain.GetBoostersPanel();
+            UIBottomPanelItem income = boosters.m_Income;
             if (userdata.m_InComeDelay > 0)
             {
                 income.m_ItemBut_Text.text = FloatInHMS(userdata.m_InComeDelay);
-                income.m_ItemBut_Text.color = uiMain.GetBoostersPanel().m_ButtonDisColor;
-                income.m_ItemBut_ADSImage.color = uiMain.GetBoostersPanel().m_ButtonDisColor;
+                income.m_ItemBut_Text.color = boosters.m_ButtonDisColor;
+                income.m_ItemBut_ADSImage.color = boosters.m_ButtonDisColor;
                 income.m_ItemButton.interactable = false;
             }
             else

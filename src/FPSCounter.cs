@@ -18,7 +18,7 @@ public class FPSCounter
     public FPSCounter()
     {
         fps = 0;
-        frameRendered = 0;
+        frameRendered = Time.renderedFrameCount;
         time = Time.realtimeSinceStartup;
         updater = new TimedAction(delegate
         {

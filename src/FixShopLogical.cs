@@ -134,8 +134,9 @@ public class FixShopLogical : MonoBehaviour
             }
             else
             {
-                // A bundle is claimed, and its gems paid, only when its target is met.
-                if (userTempDataIndex[index-1] >= ExchangeNumMax[index-1])
+                // A bundle is claimed, and its gems paid, only when its target is met and it is not
+                // claimed yet.
+                if (!userTempDataBool[index] && userTempDataIndex[index-1] >= ExchangeNumMax[index-1])
                 {
                     userTempDataBool[index] = true;
                     SetBoolData(index, true);
@@ -377,6 +378,12 @@ public class FixShopLogical : MonoBehaviour
             System.TimeSpan timeSpan = System.TimeSpan.FromSeconds(SpanTimeValue);
             // Fields are not zero-padded, so 1 h 5 min 3 s shows as "1:5:3".
             TimeCValue = timeSpan.Hours + ":" + timeSpan.Minutes + ":" + timeSpan.Seconds;
+            // At midnight the server time is asked again, so the new day's reset runs while the
+            // panel stays open.
+            if (SpanTimeValue == 0)
+            {
+                OnEnable();
+            }
         }
 
         //第一个按钮特殊对待

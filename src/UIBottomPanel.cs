@@ -1284,7 +1284,7 @@ public class UIBottomPanel : MonoBehaviour
     {
         if (index < 1)//免费钻石
         {
-            if (index == 0)
+            if (index == 0 && userdata.currentfreeCount > 0)
             {
                 GameController.instance.GADesignEvent("click_free_diamond_behave", -1);
                 UnityADSClass.m_Instance.NewShowVideoADS(() =>
@@ -1414,8 +1414,9 @@ public class UIBottomPanel : MonoBehaviour
                     m_ItemList[i]._ItemNameText.text = GetBoostersName(i);
                     if (i < 3)
                     {
-                        // All three ad boosters switch to Extend based on SpeedDoubleTime alone.
-                        m_ItemList[i].m_ItemBut_Text.text = GameMain.instance.GetGameLanguageText(userdata.SpeedDoubleTime > 0 ? "Extend" : "Boost");
+                        // Auto attack and power boost switch to Extend while they run; GameMain shows
+                        // the fast-cash cooldown again on the next frame.
+                        m_ItemList[i].m_ItemBut_Text.text = GameMain.instance.GetGameLanguageText((i == 0 ? userdata.AutoATKTime : i == 1 ? userdata.PowerDoubleTime : 0) > 0 ? "Extend" : "Boost");
                     }
                     if (i > 2 && i < 6)
                     {

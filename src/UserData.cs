@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Linq;
@@ -256,9 +257,14 @@ public class UserData
         catch
         {
             Debug.Log(typeof(UserData) + ": Error occur while loading UserData");
+            // A save that is there but can't be read or parsed is not written over.
+            if (File.Exists(GetSavePath(userID)))
+            {
+                throw;
+            }
         }
-        // Covers both a read or parse exception and a null result. The old file is then
-        // overwritten by a fresh record through SaveAsync.
+        // Covers a missing save and a null result. A fresh record is then written through
+        // SaveAsync.
         if (userData == null)
         {
             Debug.Log(typeof(UserData) + ": Create new UserData");

@@ -295,6 +295,11 @@ public class BottomPanelTests
         Assert.False(Interactable(Item("Shop", 0)));
         // The 12 hours run down to their last second (frame by frame they take minutes here).
         Assert.Equal(12 * 3600, User.freeRefreshTime);
+        // After a restart, a tap with no claims left pays nothing.
+        Restart();
+        TapTab("Shop");
+        Tap(Item("Shop", 0));
+        Assert.Equal(10, User.gameGold);
         User.freeRefreshTime = 1;
         Simulation.Run(1.1f);
         Tap(Item("Shop", 0));

@@ -55,6 +55,11 @@ public class FreeGemTests
         Assert.True(User.bool_currentExChange_0);
         Assert.Equal("+10", Text("Canvas/UIMain/CollectMask/Amount"));
         Assert.False(Interactable(PANEL + "Button1"));
+
+        // A second tap that comes before the panel's refresh pays nothing.
+        Find(PANEL + "Button1").GetComponent<Button>().onClick.Invoke();
+        Simulation.Run(1);
+        Assert.Equal(10, User.gameGold);
     }
 
     [Fact]

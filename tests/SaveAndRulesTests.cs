@@ -37,13 +37,14 @@ public class SaveAndRulesTests
     }
 
     [Fact]
-    public void UnreadableSave_GivesANewPlayerWrittenOverIt()
+    public void UnreadableSave_IsNotWrittenOver()
     {
         NewSave();
         File.WriteAllText(UserData.GetSavePath(), "{ not a save");
         Launch();
-        Assert.Equal(26, User.unlockBall.Count);
-        Assert.Equal(26, ReadSave().unlockBall.Count);
+        PersistTask read = UserData.CreateLoadTask();
+        read.Execute();
+        Assert.Equal("{ not a save", read.data);
     }
 
     [Fact]

@@ -128,6 +128,8 @@ public class FixShopLogical : MonoBehaviour
         GameMain.instance.mLogicScheduler.Schedule(() => {
             if (index == 0)
             {
+                // An ad counts only while the day's quota lasts.
+                if (UserData.instance.currentAdsTime > 0)
                 UnityADSClass.m_Instance.NewShowVideoADS(() => {
                     AddExchangeNum();
                 });

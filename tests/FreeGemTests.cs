@@ -35,6 +35,11 @@ public class FreeGemTests
         Assert.True(User.bool_currentAdsTimeMax);
         Assert.False(Interactable(PANEL + "Button0"));
         Assert.Matches(@"^\d+:\d+:\d+$", Text(PANEL + "Button0/ButText"));
+
+        // A tap that comes before the panel's refresh watches no ad past the day's quota.
+        Find(PANEL + "Button0").GetComponent<Button>().onClick.Invoke();
+        Simulation.Run(1.1f);
+        Assert.Equal(2, User.int_currentExChange_0);
     }
 
     [Fact]

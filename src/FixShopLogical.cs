@@ -130,9 +130,11 @@ public class FixShopLogical : MonoBehaviour
             {
                 // An ad counts only while the day's quota lasts.
                 if (UserData.instance.currentAdsTime > 0)
-                UnityADSClass.m_Instance.NewShowVideoADS(() => {
-                    AddExchangeNum();
-                });
+                {
+                    UnityADSClass.m_Instance.NewShowVideoADS(() => {
+                        AddExchangeNum();
+                    });
+                }
             }
             else
             {

@@ -87,7 +87,7 @@ public class FixShopLogical : MonoBehaviour
     void OnEnable()
     {
         // Loads saved state at once so the panel is usable before the server time returns.
-        flashData();
+        RefreshData();
         GetComponent<WebRequestMonitor>().GetGMTUniversalTime(null, (data) => {
             // Seconds until the next midnight of the returned time, e.g. 22:15:10 gives 6290.
             SpanTimeValue = (long)(data.Date.AddDays(1) - data).TotalSeconds;
@@ -100,11 +100,11 @@ public class FixShopLogical : MonoBehaviour
                 UserData.instance.SaveDayStr = localTimetemp;
                 CleanExchangeNum();
             }
-            flashData();
+            RefreshData();
         }, null);
     }
 
-    void flashData()
+    void RefreshData()
     {
          for (int i=0;i< userTempDataIndex.Length;i++)
         {
@@ -124,7 +124,7 @@ public class FixShopLogical : MonoBehaviour
     {
         GameMain.instance.PlayButtonAudio();
         // Unscheduling first keeps rapid taps within 0.25 s to a single action.
-        GameMain.instance.mLogicScheduler.UnSchedule("AddExchangeNumYeyyy");
+        GameMain.instance.mLogicScheduler.UnSchedule("AddExchangeNum");
         GameMain.instance.mLogicScheduler.Schedule(() => {
             if (index == 0)
             {
@@ -150,7 +150,7 @@ public class FixShopLogical : MonoBehaviour
                     UserData.instance.gameGold += GemNum[index - 1];
                 }
             }
-        }, 0.25f, "AddExchangeNumYeyyy");
+        }, 0.25f, "AddExchangeNum");
     }
 
     void LoopRunTimeSpanInAll()

@@ -116,7 +116,7 @@ public class UserData
     public bool firstGame = true;
     public string userID = DEFAULT_USER;
     public bool audio = true;
-    public int currentGameLanguage = 1;
+    public int currentGameLanguage = (int)LanguageType.En;
 
     public int freeCount = 10;
 
@@ -385,12 +385,12 @@ public class UserData
 
 
 		// Example: 2 entries of unlockBigBall that are false and level 1 give (2+1)*1000+1 = 3001.
-		int userID = (userData.GetPrestigeCount()+1) * 1000 + userData.level;
-		Umeng.GA.SetUserLevel(userID);
+		int userLevel = (userData.GetPrestigeCount()+1) * 1000 + userData.level;
+		Umeng.GA.SetUserLevel(userLevel);
 		return userData;
     }
 	#region GetUserData
-	private static void SetOrldUserData()
+	private static void SetOldUserData()
 	{
         UserData userData = UserData.instance;
         GameResInfo resData = GameResInfo.instance;
@@ -434,7 +434,7 @@ public class UserData
                 userData.currentBigBallDamageIndex.Add(resData.BigBallBodyData[i].damageindex);
             }
         }
-        Debug.Log("SetOrldUserData");
+        Debug.Log("SetOldUserData");
     }
 
     #region 玩家数据相关

@@ -38,7 +38,6 @@ public static class ColorHSV
         float H = Mathf.Lerp( startColorH , endColorH , t );
         // Saturation and value stay at the start colour's, so only the end colour's hue takes
         // effect.
-        Color newHSVColor = Color.HSVToRGB( H , startColorS , startColorV );
-        return newHSVColor;
+        return Color.HSVToRGB( H , startColorS , startColorV );
     }
 }

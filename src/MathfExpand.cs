@@ -232,7 +232,7 @@ public struct MathfExpand
         }
         else  if (numAIndex == numBIndex)
         {
-            return numA >= numB ? true : false;
+            return numA >= numB;
         }
         else  if (numAIndex < numBIndex)
         {
